@@ -18,7 +18,7 @@ public class gameStateBattle : MonoBehaviour
     public float PlayerDamageresist = 1;
     public bool playerstuned = false;
     public float enemyHealth = 5;
-    public float enemyMaxHealth = 5;
+    public float enemyMaxHealth = 20;
     public float enemyDefence = 0;
     public float enemyDamageresist = 1;
     public List<CARD> tempDeck = new List<CARD>();

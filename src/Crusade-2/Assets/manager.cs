@@ -121,10 +121,10 @@ public class manager : MonoBehaviour
                 prep();
                 break;
             case GameState.Playing:
-                GameStateStart();
+                GameStatePlaying();
                 break;
             case GameState.Menu:
-                GameStatePlaying();
+                GameStateMenu();
                 break;
             case GameState.theupdateCards:
                 UpdateCards();
@@ -165,12 +165,12 @@ public class manager : MonoBehaviour
         menu.resist.SetActive(false);
         CurrentGameState = GameState.Menu;
     }
-    void GameStateStart()
+    void GameStatePlaying()
     {
         playingcanvas.enabled = true;
         menucanvas.enabled = false;
     }
-    void GameStatePlaying()
+    void GameStateMenu()
     {
         playingcanvas.enabled = false;
         menucanvas.enabled = true;

@@ -132,14 +132,14 @@ public class gameStateMenu : MonoBehaviour
 
     public void AddEnemyDeck()
     {
-        List<CardSO> attack2 = new List<CardSO>{ manager.empty, manager.empty };
-        List<CardSO> attack6 = new List<CardSO> { manager.attack2, manager.attack2, manager.attack2, manager.attack2, manager.attack6 };
+        List<CardSO> harmless = new List<CardSO>{ manager.empty, manager.empty };
+        List<CardSO> attacker = new List<CardSO> { manager.attack2, manager.attack2, manager.attack2, manager.attack2, manager.attack6 };
         List<CardSO> stun = new List<CardSO> { manager.stun, manager.stun, manager.stun, manager.stun, manager.stun, manager.empty };
         List<CardSO> glasscannon = new List<CardSO> { manager.attack6, manager.attack2, manager.attack2, manager.defence2, manager.defence2};
         List<CardSO> tank = new List<CardSO> { manager.attack2, manager.attack2, manager.attack2, manager.attack2, manager.heal4, manager.defence2, manager.weaken};
         List<CardSO> balanced = new List<CardSO> { manager.attack6, manager.attack6, manager.heal4, manager.resist, manager.stun };
         List<CardSO> shinyenemy = new List<CardSO> { manager.attack6, manager.attack6, manager.attack6, manager.attack6, manager.heal4, manager.defence4, manager.weaken, manager.resist, manager.stun, manager.empty };
-        List<List<CardSO>> enemy = new List<List<CardSO>> {attack2, attack6, attack6, stun, glasscannon, glasscannon, tank, balanced, shinyenemy};
+        List<List<CardSO>> enemy = new List<List<CardSO>> {harmless, attacker, attacker, stun, glasscannon, glasscannon, tank, balanced, shinyenemy};
         int enemyPicker = Random.Range(0, enemy.Count);
 
         foreach (CardSO s in enemy[enemyPicker])

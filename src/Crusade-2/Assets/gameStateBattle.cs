@@ -89,7 +89,7 @@ public class gameStateBattle : MonoBehaviour
         }
         if (PlayerHealth <= 0)
         {
-            PlayerHealth = 20;
+            PlayerHealth = PlayerMaxHealth;
             manager.streak = 0;
             manager.CurrentGameState = manager.GameState.prep;
         }
@@ -152,9 +152,9 @@ public class gameStateBattle : MonoBehaviour
         {
             PlayerHealth += tempDeck[cardNumber].heal;
             PlayerDefence += tempDeck[cardNumber].defence;
-            if (PlayerHealth > 20)
+            if (PlayerHealth > PlayerMaxHealth)
             {
-                PlayerHealth = 20;
+                PlayerHealth = PlayerMaxHealth;
             }
             PlayerDamageresist = tempDeck[cardNumber].weak * enemytempDeck[enemycardNumber].weak;
         }

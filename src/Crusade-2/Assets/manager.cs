@@ -148,7 +148,7 @@ public class manager : MonoBehaviour
         enemyDeck.Clear();
         playing.tempDeck.Clear();
         playing.enemytempDeck.Clear();
-        playing.enemyHealth = 20;
+        playing.enemyHealth = playing.enemyMaxHealth;
         menu.timer = 2;
         menu.cardtype = 0;
         menu.attack = Random.Range(0, 2);
